@@ -57,10 +57,8 @@ public class LevelsArchitecture : MonoBehaviour
         {            
             TruckActive();
         }
-        else if (selectedLevel_Prefs == 5 || selectedLevel_Prefs == 17 || selectedLevel_Prefs == 20 || selectedLevel_Prefs == 21)
+        else if (selectedLevel_Prefs == 5 || selectedLevel_Prefs == 17 || selectedLevel_Prefs == 20)
         {            
-            // Level 21 is caught here, so the TankTruckActive branch below is never reached for
-            // it.
             TankActive();
         }
         else if (selectedLevel_Prefs == 21)

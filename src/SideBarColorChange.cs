@@ -25,10 +25,9 @@ public class SideBarColorChange : MonoBehaviour
 				Debug.Log ("truck 2");
 				ren.materials = mats;
 			} else {
-				// In the default case the array is changed but not assigned back, so the renderer
-				// is left as it is.
 				mats = ren.materials;
 				mats [4] = colors [0];
+				ren.materials = mats;
 			}
 		}
 
