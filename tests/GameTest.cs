@@ -48,6 +48,6 @@ public abstract class GameTest
     protected static void Begin(int n)
     {
         StartLevel(n);
-        Run("click Ok_dailoug_pressed", "wait 1.5");
+        Run("click Ok_dailoug_pressed", "wait 2.5");
     }
 }
