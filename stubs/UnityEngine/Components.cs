@@ -17,10 +17,7 @@ namespace UnityEngine
         internal Quaternion(Vector3 euler) { this.euler = euler; }
     }
 
-    public struct Color
-    {
-        public float r, g, b, a;
-    }
+    public struct Color { }
 
     public class Material : Object
     {

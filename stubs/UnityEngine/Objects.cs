@@ -103,7 +103,6 @@ namespace UnityEngine
                 value?.children.Add(this);
             }
         }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.GetEnumerator();
 
