@@ -50,9 +50,9 @@ public class LevelTimer_System : MonoBehaviour
             // degrees a second. dividingFactor must not be 0.
             directionalLight.transform.Rotate(Time.deltaTime / dividingFactor, 0, 0);
 
-            // An exact float compare; if no frame lands on exactly 90, toggle_sunlight stays false
-            // and the angle test above is all that ends the fade-in.
-            if(directionalLight.transform.eulerAngles.x==90)
+            // eulerAngles.x never reads past 90 (it falls back below it), so the top is found from the
+            // light's up vector, which points below the horizon once the sun has passed 90.
+            if(directionalLight.transform.up.y <= 0)
             {
                 toggle_sunlight = true;
             }

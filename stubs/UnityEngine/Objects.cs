@@ -2,6 +2,7 @@
 // No renderer and no physics: positions and angles are plain values.
 using System.Collections;
 using System.Collections.Generic;
+using static System.MathF;
 
 namespace UnityEngine
 {
@@ -111,15 +112,26 @@ namespace UnityEngine
             get => parent == null ? localPosition : parent.position + localPosition;
             set => localPosition = parent == null ? value : value - parent.position;
         }
+        /// <summary>As the engine reads a rotation back: x stays within -90..90 (270..360 and 0..90), so
+        /// an x past 90 reads as 180 - x with y and z turned by 180.</summary>
         public Vector3 eulerAngles
         {
-            get => angles;
+            get => angles.x > 90 && angles.x < 270 ? new Vector3(Wrap(180 - angles.x), Wrap(angles.y + 180), Wrap(angles.z + 180)) : angles;
             set => angles = new Vector3(Wrap(value.x), Wrap(value.y), Wrap(value.z));
         }
         public Quaternion rotation
         {
             get => new Quaternion(angles);
             set => eulerAngles = value.euler;
+        }
+
+        public Vector3 up
+        {
+            get
+            {
+                float x = angles.x * PI / 180, y = angles.y * PI / 180, z = angles.z * PI / 180;
+                return new Vector3(Cos(z) * Sin(x) * Sin(y) - Sin(z) * Cos(y), Cos(z) * Cos(x), Sin(z) * Sin(y) + Cos(z) * Sin(x) * Cos(y));
+            }
         }
 
         public void Rotate(float xAngle, float yAngle, float zAngle) => eulerAngles = angles + new Vector3(xAngle, yAngle, zAngle);
