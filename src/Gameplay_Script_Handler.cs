@@ -158,7 +158,9 @@ public class Gameplay_Script_Handler : MonoBehaviour
             // next can put the camera back from it.
             camPos.transform.localPosition = new Vector3(Rcc_maincamera.transform.localPosition.x, Rcc_maincamera.transform.localPosition.y, Rcc_maincamera.transform.localPosition.z);
         }
-        if (Input.GetKeyDown(KeyCode.Escape))
+        // Escape pauses only while the mission runs and the camera is tracked, so resuming never frees
+        // the truck before the objective is accepted or after a result.
+        if (Input.GetKeyDown(KeyCode.Escape) && isCameraGet)
         {
             pause_game_play();
         }
@@ -476,6 +478,7 @@ public class Gameplay_Script_Handler : MonoBehaviour
         Time.timeScale = 1;
         pause_dailoug.SetActive(false);
         Truck.GetComponent<Rigidbody>().isKinematic = false;
+        isCameraGet = Rcc_maincamera != null;
 
     }
 
@@ -485,12 +488,14 @@ public class Gameplay_Script_Handler : MonoBehaviour
     public void resume_game_play()
     {
         soundManagerGamePlayHandler.playButtonClickedSound();
-        isCameraGet = true;
+        // The camera is not found until a second after the objective is accepted.
+        isCameraGet = Rcc_maincamera != null;
 
 
         // Puts the follow camera back at the saved position, nudged up by 70 times the frame
         // delta; with the tiny paused timeScale this is close to zero.
-        Rcc_maincamera.transform.localPosition = new Vector3(camPos.transform.localPosition.x, camPos.transform.localPosition.y + 70 * Time.deltaTime, camPos.transform.localPosition.z);
+        if (isCameraGet)
+            Rcc_maincamera.transform.localPosition = new Vector3(camPos.transform.localPosition.x, camPos.transform.localPosition.y + 70 * Time.deltaTime, camPos.transform.localPosition.z);
 
         Truck.GetComponent<Rigidbody>().isKinematic = false;
         foreach (AudioListener c in audio)

@@ -194,6 +194,17 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
+    public void EscapeWaitsForTheMissionAndAnEarlyResumeNeedsNoCamera()
+    {
+        StartLevel(1);
+        Run("key escape");
+        Assert.False(Active("PauseDialog"));
+        Run("click Ok_dailoug_pressed", "wait 0.5", "click pause_game_play", "click resume_game_play");
+        Assert.False(Active("PauseDialog"));
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
     public void RestartReloadsAndHomeGoesToTheMenu()
     {
         Begin(1);
