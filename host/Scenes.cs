@@ -66,7 +66,7 @@ public static class Scenes
 
         menu.level_selection = Obj("LevelSelection", null, false);
         menu.level = new GameObject[26];
-        for (int i = 0; i < 26; i++)
+        for (int i = 0; i < menu.level.Length; i++)
         {
             var level = Btn(menu.level_selection, "Level" + (i + 1), menu, "PlayLevel", i + 1);
             level.interactable = false;
